@@ -1,0 +1,22 @@
+using UnityEngine;
+using System;
+
+public class ColorSchemeManager : MonoBehaviour
+{
+	[Header("Colors")]
+	public LevelColorScheme[] firstColorSchemes; // All main sets for each level
+	public LevelColorScheme[] loopColorSchemes; // Sets picked at random once the main sets run out
+
+	public LevelColorScheme GetColorScheme(int i)
+	{
+		// Seeding with the level number makes the same level always get the same loop scheme.
+		var r = new System.Random(i);
+		// Levels past the fixed list fall through to the loop list.
+		if (i < firstColorSchemes.Length)
+		{
+			return firstColorSchemes[i];
+		}
+		var s = loopColorSchemes.GetRandomElement(r);
+		return s;
+	}
+}

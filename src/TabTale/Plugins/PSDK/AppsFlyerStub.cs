@@ -1,0 +1,23 @@
+namespace TabTale.Plugins.PSDK
+{
+    /// <summary>
+    /// Desktop version. Every call does nothing, and GetImplementation returns this same instance.
+    /// </summary>
+    public class AppsFlyerStub : IPsdkAppsFlyer
+    {
+        public void ReportPurchase(string price, string currency)
+        {
+            
+        }
+
+        public IPsdkAppsFlyer GetImplementation()
+        {
+            return this;
+        }
+
+        public void psdkStartedEvent()
+        {
+            
+        }
+    }
+}
