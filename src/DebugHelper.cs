@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public static class DebugHelper
+{
+    public static bool isDebugBuild => Debug.isDebugBuild;
+}

@@ -1,0 +1,7 @@
+public enum EDirection
+{
+    Up,
+    Down,
+    Left,
+    Right
+}

@@ -1,0 +1,5 @@
+public class LevelInfo
+{
+    public int NumHuman;
+    public LevelColorScheme TargetColorScheme;
+}

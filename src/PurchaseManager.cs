@@ -1,0 +1,4 @@
+public class PurchaseManager : UnitySingleton<PurchaseManager>
+{
+    public FireEvent onRemoveAdsEvent = new FireEvent();
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Tile : MonoBehaviour
+{
+    public int X;
+    public int Y;
+}
