@@ -25,7 +25,6 @@ public class UTestMenuButton : MonoBehaviour
 
     void OnButtonClick()
     {
-        // The scene name is fixed here, so testMenuSceneName has no effect.
-        SceneManager.LoadScene("_TestMenuScene");
+        SceneManager.LoadScene(testMenuSceneName);
     }
 }
