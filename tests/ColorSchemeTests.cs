@@ -14,6 +14,6 @@ public class ColorSchemeTests : SceneTest
         UnitySingleton<PlayerAccount>.GetInstance.CurrentLevel.Value = 7;
         var scheme = world.LevelInfo.TargetColorScheme;
         Assert.Contains(scheme, loop);
-        Assert.Same(scheme, world.LevelInfo.TargetColorScheme);
+        for (int i = 0; i < 10; i++) Assert.Same(scheme, world.LevelInfo.TargetColorScheme);
     }
 }

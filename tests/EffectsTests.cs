@@ -14,7 +14,8 @@ public class FlashCanvasTests : SceneTest
         Assert.Equal(flash.StartAlpha, flash.alpha.alpha);
 
         Engine.Step(flash.fadeTime / 2);
-        Assert.InRange(flash.alpha.alpha, 0.01f, flash.StartAlpha - 0.01f);
+        // InCirc fades slowly at first: at half time most of StartAlpha is left.
+        Assert.InRange(flash.alpha.alpha, flash.StartAlpha * 0.8f, flash.StartAlpha - 0.01f);
         Engine.Step(flash.fadeTime / 2);
         Assert.Equal(0f, flash.alpha.alpha);
     }

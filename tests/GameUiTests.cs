@@ -86,6 +86,7 @@ public class UGameScreenTests : SceneTest
         Assert.False(Shown);
 
         ads.AdArrives();
+        ads.AdArrives();
         Assert.True(Shown);
         Assert.Single(Debug.logs, log => log.Contains("rvImpression"));
 
@@ -98,14 +99,21 @@ public class UGameScreenTests : SceneTest
     }
 
     [Fact]
-    public void AnAdWatchedToTheEndWinsTheLevelAndNoNewAdBringsTheButtonBack()
+    public void AnAdWatchedToTheEndWinsTheLevel()
     {
         ads.AdArrives();
         skipButton.onClick.Invoke();
         ads.WatchToEnd();
-        Assert.Equal(1, account.CurrentLevel.Value);
 
+        Assert.Equal(1, account.CurrentLevel.Value);
+    }
+
+    [Fact]
+    public void AfterTheLevelEndsANewAdDoesNotBringTheButtonBack()
+    {
+        UnitySingleton<WorldManager>.GetInstance.WinGame();
         ads.AdArrives();
+
         Assert.False(Shown);
     }
 }
