@@ -149,9 +149,8 @@ public class DiscoBallView : MonoBehaviour
 	    getLocalRotation.x =  0;
 	    getLocalRotation.z = 0;
 
-	    // Quaternion.Lerp clamps t to 1, so the default power of 5 snaps straight to upright. Only
-	    // the y angle is kept.
-	    rotationTarget.rotation = Quaternion.Lerp(rotationTarget.rotation, Quaternion.Euler(getLocalRotation), rotationFixingPower);
+	    // Eases back upright at rotationFixingPower per second. Only the y angle is kept.
+	    rotationTarget.rotation = Quaternion.Lerp(rotationTarget.rotation, Quaternion.Euler(getLocalRotation), rotationFixingPower * Time.deltaTime);
 	}
 
 	private void OnMovementEnded(Tile arg0, Tile arg1)

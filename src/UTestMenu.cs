@@ -63,19 +63,18 @@ public class UTestMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// LoadScene finishes loading on a later frame, so the values below are still written before
-    /// the game scene starts.
+    /// The game scene is loaded only after all the values below are read and stored.
     /// </summary>
     void OnStartButtonClick()
     {
-        SceneManager.LoadScene(gameSceneName);
         // Converts the one-based entry back: typing 5 stores 4. int.Parse throws on empty or
-        // non-numeric text.
+        // non-numeric text, and the menu stays open.
         int targetLevel = int.Parse(targetLevelInputField.text) - 1;
         _playerAccount.CurrentLevel.Value = targetLevel;
         _gameConfig.PaintTileAnimationEnabled = paintTileAnimation.isOn;
         _gameConfig.PaintTileHapticPower = int.Parse(paintTileHapticPowerInputField.text);
         _gameConfig.CollisionHapticPower = int.Parse(collisionHapticPowerInputField.text);
+        SceneManager.LoadScene(gameSceneName);
     }
 
     void TestVibro()

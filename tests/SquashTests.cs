@@ -47,6 +47,8 @@ public class DiscoBallViewTests : SceneTest
     public void AMoveResetsTheRollWhichGoesOnAfterTheMoveAndDiesDown()
     {
         ball.rotationTarget.eulerAngles = new Vector3(10, 20, 30);
+        Engine.Step(0.1f);
+        Assert.InRange(ball.rotationTarget.eulerAngles.x, 1f, 9f);
         playerController.onPlayerMovementStartedEvent.Invoke(tile, tile, EDirection.Right);
         Assert.Equal(Vector3.zero, ball.rotationTarget.eulerAngles);
 

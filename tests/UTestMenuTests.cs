@@ -41,6 +41,10 @@ public class UTestMenuTests : SceneTest
     [Fact]
     public void StartStoresTheLevelAndConfigAndLoadsTheGame()
     {
+        menu.collisionHapticPowerInputField.text = "";
+        Assert.Throws<System.FormatException>(() => menu.startGameButton.onClick.Invoke());
+        Assert.Null(SceneManager.GetActiveScene().name);
+
         menu.targetLevelInputField.text = "5";
         menu.paintTileHapticPowerInputField.text = "7";
         menu.collisionHapticPowerInputField.text = "8";
