@@ -56,7 +56,7 @@ public class DiscoBallView : MonoBehaviour
 	/// <summary>
 	/// The win/lose flag is ignored. The Animator is turned back on at every level end.
 	/// </summary>
-	private void OnLevelEnd(bool arg0)
+	private void OnLevelEnd(bool isWin)
 	{
         animator.enabled = true;
 	}
@@ -153,14 +153,14 @@ public class DiscoBallView : MonoBehaviour
 	    rotationTarget.rotation = Quaternion.Lerp(rotationTarget.rotation, Quaternion.Euler(getLocalRotation), rotationFixingPower * Time.deltaTime);
 	}
 
-	private void OnMovementEnded(Tile arg0, Tile arg1)
+	private void OnMovementEnded(Tile startTile, Tile endTile)
 	{
 	    _isMoving = false;
         // The ball keeps rolling at full speed after arriving, then slows in RotateNew.
         _rotationSpeedActual = rotationSpeed;
     }
 
-	private void OnMovementStarted(Tile t1, Tile t2, EDirection direction)
+	private void OnMovementStarted(Tile startTile, Tile endTile, EDirection direction)
 	{
 	    _isMoving = true;
 	    _movementDirection = direction;

@@ -51,7 +51,7 @@ public class SquashAndStretchTransform : MonoBehaviour
 	    UnitySingleton<WorldManager>.GetInstance.OnLevelEndEvent.AddListener(OnLevelEnd);
 	}
 
-	private void OnLevelEnd(bool arg0)
+	private void OnLevelEnd(bool isWin)
 	{
 	}
 
@@ -92,13 +92,13 @@ public class SquashAndStretchTransform : MonoBehaviour
             scaleTarget.localScale = new Vector3(1f , 1f - _squash, 1f);
     }
 
-	private void OnMovementEnded(Tile arg0, Tile arg1)
+	private void OnMovementEnded(Tile startTile, Tile endTile)
 	{
 	    _isMoving = false;
         _rotationSpeedActual = rotationSpeed;
     }
 
-	private void OnMovementStarted(Tile t1, Tile t2, EDirection direction)
+	private void OnMovementStarted(Tile startTile, Tile endTile, EDirection direction)
 	{
 	    _isMoving = true;
 	    _movementDirection = direction;

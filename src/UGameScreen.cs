@@ -58,7 +58,7 @@ public class UGameScreen : MonoBehaviour
         psdkEventSystem.onRewardedAdDidClosedWithResultEvent -= OnRewardedAdClosed;
     }
 
-    void OnGameWin(bool arg0)
+    void OnGameWin(bool isWin)
     {
         _canUseSkipButton = false;
         DisableSkipButton();

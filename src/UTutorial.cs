@@ -27,7 +27,7 @@ public class UTutorial : MonoBehaviour
         playerController.onPlayerMovementStartedEvent.AddListener(OnMovementStarted);
     }
 
-    void OnMovementStarted(Tile arg0, Tile arg1, EDirection direction)
+    void OnMovementStarted(Tile startTile, Tile endTile, EDirection direction)
     {
         Hide();
     }
