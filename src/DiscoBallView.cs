@@ -117,40 +117,33 @@ public class DiscoBallView : MonoBehaviour
 	        FixRotation();
 	    }
         
-        var calcValue = _rotationSpeedActual * Time.deltaTime;
-
-	    Vector3 forward = Vector3.forward;
-        Vector3 left = Vector3.left;
-
-	    bool horizontal = false;
+        var rollAngle = _rotationSpeedActual * Time.deltaTime;
 
 	    if (_movementDirection == EDirection.Left)
 	    {
-	        horizontal = true;
-	        rotationTarget.Rotate(forward, -calcValue);
+	        rotationTarget.Rotate(Vector3.forward, -rollAngle);
 	    }else if (_movementDirection == EDirection.Right)
 	    {
-	        horizontal = true;
-	        rotationTarget.Rotate(forward, calcValue);
+	        rotationTarget.Rotate(Vector3.forward, rollAngle);
 	    }
 
 	    if (_movementDirection == EDirection.Up)
 	    {
-            rotationTarget.Rotate(left, calcValue);
+            rotationTarget.Rotate(Vector3.left, rollAngle);
         }else if(_movementDirection == EDirection.Down)
 	    {
-	        rotationTarget.Rotate(left, -calcValue);
+	        rotationTarget.Rotate(Vector3.left, -rollAngle);
         }
     }
 
     private void FixRotation()
 	{
-        Vector3 getLocalRotation = rotationTarget.eulerAngles;
-	    getLocalRotation.x =  0;
-	    getLocalRotation.z = 0;
+        Vector3 uprightAngles = rotationTarget.eulerAngles;
+	    uprightAngles.x =  0;
+	    uprightAngles.z = 0;
 
 	    // Eases back upright at rotationFixingPower per second. Only the y angle is kept.
-	    rotationTarget.rotation = Quaternion.Lerp(rotationTarget.rotation, Quaternion.Euler(getLocalRotation), rotationFixingPower * Time.deltaTime);
+	    rotationTarget.rotation = Quaternion.Lerp(rotationTarget.rotation, Quaternion.Euler(uprightAngles), rotationFixingPower * Time.deltaTime);
 	}
 
 	private void OnMovementEnded(Tile startTile, Tile endTile)
