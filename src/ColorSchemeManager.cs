@@ -7,16 +7,15 @@ public class ColorSchemeManager : MonoBehaviour
 	public LevelColorScheme[] firstColorSchemes; // All main sets for each level
 	public LevelColorScheme[] loopColorSchemes; // Sets picked at random once the main sets run out
 
-	public LevelColorScheme GetColorScheme(int i)
+	public LevelColorScheme GetColorScheme(int level)
 	{
 		// Seeding with the level number makes the same level always get the same loop scheme.
-		var r = new System.Random(i);
+		var random = new System.Random(level);
 		// Levels past the fixed list fall through to the loop list.
-		if (i < firstColorSchemes.Length)
+		if (level < firstColorSchemes.Length)
 		{
-			return firstColorSchemes[i];
+			return firstColorSchemes[level];
 		}
-		var s = loopColorSchemes.GetRandomElement(r);
-		return s;
+		return loopColorSchemes.GetRandomElement(random);
 	}
 }

@@ -75,8 +75,7 @@ public class ThemeMaterials : UnitySingleton<ThemeMaterials>
         get
         {
             WorldManager world = UnitySingleton<WorldManager>.GetInstance;
-            LevelColorScheme colorScheme = world.LevelInfo.TargetColorScheme;
-            return colorScheme;
+            return world.LevelInfo.TargetColorScheme;
         }
     }
 }

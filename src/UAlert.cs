@@ -23,9 +23,9 @@ public class UAlert : MonoBehaviour
     /// <summary>
     /// The text is set before the popup opens, so it never shows the old message.
     /// </summary>
-    public void Display(string t)
+    public void Display(string message)
     {
-        text.text = t;
+        text.text = message;
         popup.Display(true);
     }
 }

@@ -14,10 +14,10 @@ public class UCurrentLevel : MonoBehaviour
     void Start()
     {
         _worldManager = UnitySingleton<WorldManager>.GetInstance;
-        DisplayScore();
+        DisplayLevel();
     }
 
-    void DisplayScore()
+    void DisplayLevel()
     {
         string levelString = "Level " + _worldManager.LevelInfo.NumHuman;
         scoreText.text = levelString;
