@@ -73,7 +73,6 @@ public class WormPlayerView : UnitySingleton<WormPlayerView>
 			return;
 
 		_isMoving = true;
-	    int diff = 1;
         // X is checked before Y, so X decides the facing when both differ.
         if (startTile.X > endTile.X)
 		{	
@@ -94,7 +93,7 @@ public class WormPlayerView : UnitySingleton<WormPlayerView>
 
 		// From (2,3) to (4,3) gives 2, so the weight is 30. One tile gives 75, and any other
 		// distance gives 0.
-		diff = Mathf.Abs(endTile.X - startTile.X + endTile.Y - startTile.Y);
+		int diff = Mathf.Abs(endTile.X - startTile.X + endTile.Y - startTile.Y);
 	    int blendShapeToValue = 0;
 		    if (diff == 2)
 		    {
